@@ -1,0 +1,8 @@
+using HutongGames.PlayMaker;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	public class SyncMove : FsmStateAction
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class _FootprintsCreator : MonoBehaviour {
+	
+	void Start () {
+		
+	}
+    
+    public GameObject Create()
+    {
+        // Taken from the shared pool, not instantiated.
+        var obj = MonoSingleton<_GamePool>.Instance.New(_GamePool.Type.Footprints);
+        return obj;
+    }
+}
