@@ -62,8 +62,10 @@ public class _ArbitaryLevelGenerator : _LevelGenerator {
 	}
 	
 	public override void Generate(int level, Rect levelArea){
-		// The level is ignored, and the coroutine it starts only waits and spawns nothing.
-		StartCoroutine(Gen(levelArea));
+		// The level is ignored; each kind of object spawns in its own coroutine.
+		ConstructionInfo[] infos = {redBallonInfo, yellowBallonInfo, blueBallonInfo, greenBallonInfo, whiteBallonInfo, coinInfo, shitInfo, snowmanInfo, animalInfo};
+		foreach (ConstructionInfo info in infos)
+			StartCoroutine(Gen(levelArea, info));
 	}
 	
 	IEnumerator Gen(Rect levelArea) {

@@ -43,9 +43,8 @@ public class _Coin : MonoBehaviour
         // Blocks a second collection while the pop animation runs.
         if (triggered)
             return;
-        // Passes when this coin's own layer is in the mask, so it tests the coin and not the other
-        // collider.
-        int objLayer = 1 << gameObject.layer;
+        // Passes when the other collider's layer is in the mask, so the mask chooses who collects.
+        int objLayer = 1 << other.gameObject.layer;
         if (other.tag == "Explosion" || (objLayer & layer.value) > 0)
         {
             PlayMakerHelper.SendFsmEventSafely(recipient, eventGetCoin);

@@ -13,6 +13,6 @@ public class _DefaultSelectKid : MonoBehaviour
 
         _KidGroup group = kidGroup.GetComponent<_KidGroup>();
         if (group != null)
-            group.Select((_KidPrice.KidID) index);
+            group.Select((_KidCenter.ID) index);
     }
 }

@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class _FreeKidList : MonoBehaviour {
     
-    public _KidPrice.KidID[] list;
+    public _KidCenter.ID[] list;
 
     /// <summary>
     /// False for a kid missing from the list.
     /// </summary>
-    public bool IsFree(_KidPrice.KidID kid)
+    public bool IsFree(_KidCenter.ID kid)
     {
         bool result = false;
         for (int i = 0; i < list.Length; i++)

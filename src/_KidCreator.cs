@@ -5,7 +5,7 @@ public class _KidCreator : MonoBehaviour
     [System.Serializable]
     public struct KidInfo
     {
-        public _KidPrice.KidID kid;
+        public _KidCenter.ID kid;
         public RuntimeAnimatorController animator;
     }
 
@@ -15,7 +15,7 @@ public class _KidCreator : MonoBehaviour
     /// <summary>
     /// Every kid shares one prefab; appearance comes only from the animator controller swapped in.
     /// </summary>
-    public GameObject Create(_KidPrice.KidID type)
+    public GameObject Create(_KidCenter.ID type)
     {
         GameObject obj = Instantiate(kidPrefab);
         if (obj != null)
@@ -25,7 +25,7 @@ public class _KidCreator : MonoBehaviour
         return obj;
     }
 
-    public void ChangeKid(GameObject kid, _KidPrice.KidID type)
+    public void ChangeKid(GameObject kid, _KidCenter.ID type)
     {
         var animator = kid.GetComponent<Animator>();
         if (animator != null)
@@ -35,7 +35,7 @@ public class _KidCreator : MonoBehaviour
         }
     }
     
-    RuntimeAnimatorController FindAnimator(_KidPrice.KidID type)
+    RuntimeAnimatorController FindAnimator(_KidCenter.ID type)
     {
         RuntimeAnimatorController controller = null;
         int count = kids.Length;

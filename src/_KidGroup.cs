@@ -5,7 +5,7 @@ public class _KidGroup : _SimpleGroup {
     /// <summary>
     /// Matches direct children by their _KidPrice; with no match Select receives null.
     /// </summary>
-    public void Select(_KidPrice.KidID kid)
+    public void Select(_KidCenter.ID kid)
     {
         GameObject o = null;
         int count = transform.childCount;

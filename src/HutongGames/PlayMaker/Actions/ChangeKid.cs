@@ -5,7 +5,7 @@ namespace HutongGames.PlayMaker.Actions
 {
 	public class ChangeKid : FsmStateAction
 	{
-		[ObjectType(typeof(_KidPrice.KidID))]
+		[ObjectType(typeof(_KidCenter.ID))]
 		public FsmEnum kidType;
 
 		[RequiredField]
@@ -20,7 +20,7 @@ namespace HutongGames.PlayMaker.Actions
 			// on unchanged.
 			if(kid!=null && kidCreator!=null)
 			{
-				kidCreator.ChangeKid(kid.Value, (_KidPrice.KidID)kidType.Value);
+				kidCreator.ChangeKid(kid.Value, (_KidCenter.ID)kidType.Value);
 			}
 
 			Finish();

@@ -154,9 +154,9 @@ namespace HutongGames.PlayMaker.Actions
 	}
 
 	/// <summary>
-	/// Replaces a language with the value in "to" at the same index as its first match in "from". A
-	/// language with no match is left unchanged. The from and to arrays are paired by index, so
-	/// they must have the same length.
+	/// Stores in storeLanguage the value in "to" at the same index as the language's first match in
+	/// "from"; a language with no match is stored unchanged. The from and to arrays are paired by
+	/// index, so they must have the same length.
 	/// </summary>
 	public class RemapLanguage : FsmStateAction
 	{
@@ -208,10 +208,7 @@ namespace HutongGames.PlayMaker.Actions
 		private void Remap()
 		{
 			int num = Find(language.Value);
-			if (num >= 0)
-			{
-				language.Value = to[num].Value;
-			}
+			storeLanguage.Value = num >= 0 ? to[num].Value : language.Value;
 		}
 
 		public override void Reset()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using _Localization;
 using SELDELOR;
 
 namespace HutongGames.PlayMaker.Actions

@@ -1,4 +1,3 @@
-using _Localization;
 using UnityEngine;
 
 namespace HutongGames.PlayMaker.Actions

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using _Localization;
 
 namespace HutongGames.PlayMaker.Actions
 {

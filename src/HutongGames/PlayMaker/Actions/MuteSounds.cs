@@ -11,9 +11,8 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			// The listener is enabled when mute is true, so mute=true switches sound on and false
-			// silences everything.
-			listener.enabled = mute;
+			// Muting disables the listener, which silences everything; mute=false switches sound on.
+			listener.enabled = !mute;
 			Finish();
 		}
 

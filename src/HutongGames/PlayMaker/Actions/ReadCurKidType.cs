@@ -6,7 +6,7 @@ namespace HutongGames.PlayMaker.Actions {
     /// </summary>
     public class ReadCurKidType : FsmStateAction {
         [RequiredField]
-        [ObjectType (typeof(_KidPrice.KidID))]
+        [ObjectType (typeof(_KidCenter.ID))]
         public FsmEnum storeKidType;
 
         public override void OnEnter () {
@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions {
             // instead.
             int kidID = PlayerPrefs.GetInt (Constants.Prefs.SELECTED, 0);
 
-            storeKidType.Value = (_KidPrice.KidID)kidID;
+            storeKidType.Value = (_KidCenter.ID)kidID;
 
             Finish ();
         }

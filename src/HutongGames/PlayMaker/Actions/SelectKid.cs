@@ -14,7 +14,7 @@ namespace HutongGames.PlayMaker.Actions {
                 // instead.
                 int defaultKidID = 2;
                 int kidID = PlayerPrefs.GetInt (Constants.Prefs.SELECTED, defaultKidID);
-                kidGroup.Select ((_KidPrice.KidID)kidID);
+                kidGroup.Select ((_KidCenter.ID)kidID);
             }
 
             Finish ();
