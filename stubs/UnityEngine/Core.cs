@@ -104,6 +104,12 @@ namespace UnityEngine
             if (c is Transform) transform = (Transform)c;
         }
 
+        /// <summary>The first active object in the scene with that name.</summary>
+        public static GameObject Find(string name)
+        {
+            return Engine.scene.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+        }
+
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         /// <summary>Adds the required components first; on an active object Awake and OnEnable run at once.</summary>

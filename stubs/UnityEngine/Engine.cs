@@ -169,6 +169,7 @@ namespace UnityEngine
             foreach (var pair in map.ToList())
                 if (pair.Key is Component && !(pair.Key is Transform))
                     CopyFields(pair.Key, pair.Value, map, pair.Key.GetType().Assembly == typeof(Engine).Assembly);
+            copy.name = go.name + "(Clone)";
             copy.SetAsset(false);
             copy.transform.SetParent(parent, false);
             foreach (var pair in map)
