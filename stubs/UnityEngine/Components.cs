@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         float m_aspect = -1;
 
-        public bool orthographic = true;
         public float orthographicSize { get; set; } = 5f;
 
         /// <summary>Screen width / height unless set.</summary>

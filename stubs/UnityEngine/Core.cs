@@ -116,8 +116,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { req.m_Type0, req.m_Type1 })
-                    if (t != null && !t.IsAbstract && GetComponent(t) == null) AddComponent(t);
+                if (!req.m_Type0.IsAbstract && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             Attach(c);
             if (activeInHierarchy) Engine.Awaken(c);
@@ -246,10 +245,6 @@ namespace UnityEngine
             co.Step();
             return co;
         }
-
-        public void StopCoroutine(Coroutine routine) { coroutines.Remove(routine); }
-
-        public void StopAllCoroutines() { coroutines.Clear(); }
     }
 
     public class YieldInstruction
@@ -331,7 +326,6 @@ namespace UnityEngine
         }
 
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 p)
@@ -400,15 +394,8 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0;
-        public Type m_Type1;
 
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -422,11 +409,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
     {
     }
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 one { get { return new Vector2(1, 1); } }
-        public static Vector2 up { get { return new Vector2(0, 1); } }
-        public static Vector2 right { get { return new Vector2(1, 0); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 
@@ -84,8 +82,6 @@ namespace UnityEngine
 
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
-
         /// <summary>Mirrors the direction off the plane with the given normal.</summary>
         public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
         {
@@ -129,25 +125,7 @@ namespace UnityEngine
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-        /// <summary>The rotation around z, in degrees (enough for a 2D game).</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                float zAngle = (float)Math.Atan2(2 * (w * z + x * y), 1 - 2 * (y * y + z * z)) * Mathf.Rad2Deg;
-                return new Vector3(0, 0, (zAngle + 360f) % 360f);
-            }
-        }
-
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
-        {
-            axis = axis.normalized;
-            float h = angle * Mathf.Deg2Rad * 0.5f;
-            float s = (float)Math.Sin(h);
-            return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
-        }
 
         /// <summary>The rotation whose forward is forward and whose up is as close to upwards as it can be.</summary>
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -221,8 +199,6 @@ namespace UnityEngine
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
-        public static Color green { get { return new Color(0, 1, 0, 1); } }
-        public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
 
         public static bool operator ==(Color x, Color y)
         {
@@ -302,7 +278,6 @@ namespace UnityEngine
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
-        public static float Min(float a, float b) { return a < b ? a : b; }
 
         public static float Clamp(float value, float min, float max)
         {
@@ -313,8 +288,6 @@ namespace UnityEngine
         {
             return value < min ? min : (value > max ? max : value);
         }
-
-        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0f, 1f); }
 
         public static bool Approximately(float a, float b)
         {
