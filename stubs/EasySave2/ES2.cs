@@ -31,7 +31,6 @@ public static class ES2
     {
         var entries = Read(identifier);
         entries[settings.tag] = Convert.ToString(value, CultureInfo.InvariantCulture);
-        Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllLines(PathOf(identifier), entries.Select(e => e.Key + "\t" + e.Value));
     }
 
