@@ -331,5 +331,8 @@ public class PoolAndLevelTests : World
         lo.targets[0].SetActive(false);
         Engine.Frame();
         Assert.Equal(new[] { "Done", "Show" }, Mark.on.Select(a => a.GetComponent<PlayMakerFSM>().Fsm.ActiveStateName));
+        var left = Mark.on[0].transform.position;
+        Engine.Run(0.3f);
+        Assert.Equal(left, Mark.on[0].transform.position);
     }
 }

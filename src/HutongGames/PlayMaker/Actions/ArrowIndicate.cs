@@ -17,7 +17,7 @@ namespace HutongGames.PlayMaker.Actions
 		[RequiredField]
 		public FsmGameObject target;
 
-		private Tweener tween;
+		private Tween tween;
 
 		private GameObject targetObject;
 
@@ -37,7 +37,7 @@ namespace HutongGames.PlayMaker.Actions
 
 				// With loops 5 and duration 1, the arrow finishes after 15 seconds unless the
 				// target goes inactive first.
-				sequence.Append (moveForth).Append (moveBack).SetLoops(loops).OnComplete (OnComplete);
+				tween = sequence.Append (moveForth).Append (moveBack).SetLoops(loops).OnComplete (OnComplete);
 			}
 		}
 
