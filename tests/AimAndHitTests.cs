@@ -56,9 +56,9 @@ public class AimAndHitTests : World
         return (kid, lit, arrow.GetComponent<_Arrow>(), body);
     }
 
-    static void Touch(float x, float y, TouchPhase phase)
+    static void Touch(float x, float y, TouchPhase phase, int finger = 0)
     {
-        Engine.SetTouches(new Touch { position = new Vector2(x, y), phase = phase });
+        Engine.SetTouches(new Touch { position = new Vector2(x, y), phase = phase, fingerId = finger });
         Engine.Frame();
     }
 
@@ -69,16 +69,19 @@ public class AimAndHitTests : World
         var (kid, cracker, arrow, body) = Kid();
         Touch(1500, 540, TouchPhase.Began);
         Assert.Equal("Wait", kid.ActiveStateName);
-        Touch(400, 540, TouchPhase.Began);
+        // A second finger aims while the first stays down, then the first lifts.
+        Engine.SetTouches(new Touch { position = new Vector2(1500, 540), phase = TouchPhase.Stationary },
+            new Touch { position = new Vector2(400, 540), phase = TouchPhase.Began, fingerId = 1 });
+        Engine.Frame();
         Assert.Equal("Aim", kid.ActiveStateName);
         Assert.Equal("Lit", cracker.ActiveStateName);
         // 108 pixels make a world unit: pulled back by (3, 2) units.
-        Touch(76, 324, TouchPhase.Moved);
+        Touch(76, 324, TouchPhase.Moved, 1);
         float m = Mathf.Sqrt(13);
         Near(3 / m, 2 / m, arrow.direction);
         Assert.Equal(m, arrow.magnitude, 3);
         Near(3 / m, 2 / m, body.transform.up);
-        Touch(76, 324, TouchPhase.Ended);
+        Touch(76, 324, TouchPhase.Ended, 1);
         Assert.Equal("Throw", kid.ActiveStateName);
         Near(30, 20, body.velocity);
         Assert.Equal(1, body.gravityScale);

@@ -96,11 +96,11 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnUpdate(){
 			bool touchBegan = false;
 			bool touchEnded = false;
-			// A touch is read only while some finger is down, so no event fires without touches.
-			if ( Input.touchCount > 0){
-				// fingerID is a touch index from KidWaitIgnite; if fewer touches remain, GetTouch
-				// throws.
-				Touch t = Input.GetTouch(fingerID.Value);
+			// A touch is read only while the aiming finger is down, so no event fires without it.
+			int index = TouchIndex(fingerID.Value);
+			if (index >= 0){
+				// fingerID is the fingerId KidWaitIgnite stored; its index shifts as other fingers lift.
+				Touch t = Input.GetTouch(index);
 
 				// Despite its name, touchBegan is true only while the finger is moving.
 				touchBegan = t.phase == TouchPhase.Moved;
@@ -123,6 +123,18 @@ namespace HutongGames.PlayMaker.Actions
 			}
 		}
 		
+		/// <summary>
+		/// Returns the index of the touch with this fingerId, or -1 if that finger is not down.
+		/// </summary>
+		int TouchIndex(int id){
+			for(int i = 0; i < Input.touchCount; i ++){
+				if(Input.GetTouch(i).fingerId == id){
+					return i;
+				}
+			}
+			return -1;
+		}
+
 		/// <summary>
 		/// Pulling back throws forward, because the direction runs from the finger toward the start
 		/// point.

@@ -47,9 +47,9 @@ namespace HutongGames.PlayMaker.Actions
 					Debug.Log("Aim Finger: " + aimFinger);
 					Vector2 p = (Vector2)Camera.main.ScreenToWorldPoint(Input.GetTouch(aimFinger).position);
 					storeStartPoint.Value = p;
-					// Stores the touch index, not fingerId, and KidAimAction reads it with
-					// GetTouch.
-					fingerID.Value = aimFinger;
+					// Stores the touch's fingerId, which KidAimAction looks up among the touches, as
+					// indexes shift when another finger lifts.
+					fingerID.Value = Input.GetTouch(aimFinger).fingerId;
 					Fsm.Event(eventIgnite);
 				}
 			}
@@ -61,8 +61,8 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		int FindAimFinger(){
 			for(int i = 0; i < Input.touchCount; i ++){
-				// Passes the touch index as the pointer id.
-				if(!EventSystem.current.IsPointerOverGameObject(i)){
+				// The pointer id of a touch is its fingerId.
+				if(!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(i).fingerId)){
 					if(Input.GetTouch(i).phase == TouchPhase.Began){
 						Debug.Log(string.Format("effectiveRect: {0}. point: {1}", effectiveRect, Input.GetTouch(i).position));
 						if(effectiveRect.Contains(Input.GetTouch(i).position)){
