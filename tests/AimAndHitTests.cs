@@ -191,7 +191,9 @@ public class AimAndHitTests : World
         blasted.AddState("Idle");
         blasted.AddState("Blasted");
         blasted.AddTransition("Idle", "EVENT_BLAST", "Blasted");
+        var unset = RunState(new GameObject("unset"), new SetCircleCollider2DRadius { target = Target(null), radius = 3 });
         Engine.Frame();
+        Assert.Equal("Done", unset.ActiveStateName);
         cracker.SendMessage("OnCollisionEnter2D", new Collision2D { relativeVelocity = new Vector2(3, 4) });
         Assert.Equal("Fly", fsm.ActiveStateName);
         cracker.SendMessage("OnCollisionEnter2D", new Collision2D { relativeVelocity = new Vector2(3, 4.1f) });
