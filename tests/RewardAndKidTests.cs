@@ -198,9 +198,10 @@ public class RewardAndKidTests : World
         var bank = Bank();
         Assert.Equal("0", Shown(bank));
         bank.AddCoins(30);
-        RunState(bank.gameObject, new RewardedCoins { rewardedAmount = 12.9f, coinCenter = bank });
+        var paid = RunState(bank.gameObject, new RewardedCoins { rewardedAmount = 12.9f, coinCenter = bank });
         Engine.Frame();
         Assert.Equal("42", Shown(bank));
+        Assert.Equal("Done", paid.ActiveStateName);
         Assert.True(bank.ui.animator.GetBool("Pressed"));
 
         Engine.Restart();

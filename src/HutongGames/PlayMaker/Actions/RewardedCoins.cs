@@ -15,6 +15,7 @@ namespace HutongGames.PlayMaker.Actions {
 			if (rewardedAmount != null && coinCenter != null) {
 				coinCenter.AddCoins ((int)rewardedAmount.Value);
 			}
+			Finish ();
 		}
 
 		public override void Reset () {
