@@ -82,8 +82,7 @@ public class _SideScrollingLayer : MonoBehaviour {
 
   void TileLeftward(Rect viewRect)
   {
-    // Loops until the left edge passes the view; a null tile from the creator never moves the edge
-    // and loops forever.
+    // Loops until the left edge passes the view, or until the creator gives no tile.
     while (firstTileLeft >= viewRect.xMin){
       ITile tile =  NewTile(firstTileIndex - 1);
       if (tile != null)
@@ -92,6 +91,8 @@ public class _SideScrollingLayer : MonoBehaviour {
         tile.Rect = tile.Rect.AlignMaxXMinY(firstTileLeft, y);
         AddFirstTile(tile);
       }
+      else
+        break;
     }
   }
 
@@ -106,6 +107,8 @@ public class _SideScrollingLayer : MonoBehaviour {
         tile.Rect = tile.Rect.AlignMinXMinY(lastTileRight, y);
         AddLastTile(tile);
       }
+      else
+        break;
     }
   }
 

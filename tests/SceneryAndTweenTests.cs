@@ -78,6 +78,21 @@ public class SceneryAndTweenTests : World
         for (int i = 0; i < pool.transform.childCount; i++) Assert.False(pool.transform.GetChild(i).gameObject.activeSelf);
         Assert.Equal(30f, parallax.transform.position.x, 3);
         Assert.Equal(2.5f, background.transform.position.x, 3);
+
+        var empty = new GameObject("empty").AddComponent<_SideScrollingLayer>();
+        var none = empty.gameObject.AddComponent<NoTiles>();
+        empty.creator = none;
+        camera.transform.position = Vector3.zero;
+        Engine.Frame();
+        Assert.Equal(2, none.calls);   // one try at each edge, then the frame goes on
+    }
+
+    /// <summary>Has no tile to give; a hundred calls in a row mean the layer would ask for ever.</summary>
+    class NoTiles : TileCreator
+    {
+        public int calls;
+        public override ITile New(int index, Transform parent) { Assert.True(++calls < 100); return null; }
+        public override void Delete(ITile tile) { }
     }
 
     static FsmEvent Done = new FsmEvent("DONE");
