@@ -98,6 +98,13 @@ public class SaveAndAdTests : World
         Assert.Equal("Done", interstitial.ActiveStateName);
         Assert.Equal("FAILED", unity.ActiveStateName);
         Assert.Contains("Video failed to show", errors);
+
+        // An ad that loads later reaches only the request that is waiting for it.
+        request.AddTransition("ERROR", "LOADED", "LOADED");
+        RewardBasedVideoAd.FillForTest(new Reward());
+        Flow(new FsmStateAction[] { new RequestRewardedAd { eventLoaded = Ev("LOADED"), ifError = Ev("ERROR") } });
+        Engine.Frame();
+        Assert.Equal("ERROR", request.ActiveStateName);
     }
 
     [Fact]

@@ -26,6 +26,14 @@ namespace HutongGames.PlayMaker.Actions
 				
 			RequestRewardedVideo(rewardBasedVideo);
 		}
+
+		public override void OnExit()
+		{
+			RewardBasedVideoAd rewardBasedVideo = RewardBasedVideoAd.Instance;
+
+			rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+			rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+		}
 		
 		public override void Reset()
 		{
