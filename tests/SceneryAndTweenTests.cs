@@ -206,6 +206,14 @@ public class SceneryAndTweenTests : World
         Assert.InRange(follower.transform.position.x, 0.5f, 2.5f);
         Engine.Run(0.5f);
         Assert.Equal(new Vector3(3, 1, 0), follower.transform.position);
+
+        // Leaving the state mid-chase stops the follower where it is.
+        target.transform.position = new Vector3(6, 0, 0);
+        Engine.Run(0.2f);
+        follower.GetComponent<PlayMakerFSM>().SendEvent("LEAVE");
+        var left = follower.transform.position;
+        Engine.Run(0.5f);
+        Assert.Equal(left, follower.transform.position);
     }
 
     [Fact]

@@ -56,6 +56,14 @@ namespace HutongGames.PlayMaker.Actions
 			}
 		}
 
+		public override void OnExit ()
+		{
+			if (tweener != null) {
+				tweener.Kill ();
+				tweener = null;
+			}
+		}
+
 		Vector3 TargetPosition ()
 		{
 			var v = targetTransform.position;
