@@ -27,12 +27,13 @@ public class _Coin : MonoBehaviour
     }
 
     /// <summary>
-    /// Pooled coins come back faded from the last Pop, so alpha and the trigger guard are reset on
-    /// every enable.
+    /// Pooled coins come back faded from the last Pop, so its fade is killed and alpha and the
+    /// trigger guard are reset on every enable.
     /// </summary>
     void OnEnable()
     {
         triggered = false;
+        spriteRenderer.DOKill();
         var color = spriteRenderer.color;
         color.a = 1;
         spriteRenderer.color = color;

@@ -178,6 +178,8 @@ public class RewardAndKidTests : World
         Assert.False(coin.activeSelf);
         Assert.Same(coin, pool.New(_GamePool.Type.Coin));
         Assert.Equal(1, coin.GetComponent<SpriteRenderer>().color.a);
+        Engine.Run(0.5f);
+        Assert.Equal(1, coin.GetComponent<SpriteRenderer>().color.a);   // the last fade does not go on
     }
 
     [Fact]
