@@ -25,7 +25,7 @@ namespace HutongGames.PlayMaker.Actions {
     // Code that runs on entering the state.
     public override void OnEnter() {
       for (int i = 0; i < this.keys.Length; i++) {
-        if ( !this.keys[i].IsNone || !this.keys[i].Value.Equals (string.Empty) ) {
+        if ( !this.keys[i].IsNone && !this.keys[i].Value.Equals (string.Empty) ) {
           // The variable's current value converts to an int and serves as the default when the key
           // is absent.
           int intValue = variables[i].Value.ToInt();

@@ -23,7 +23,7 @@ namespace HutongGames.PlayMaker.Actions {
     // Code that runs on entering the state.
     public override void OnEnter() {
       for (int i = 0; i < this.keys.Length; i++) {
-        if ( !this.keys[i].IsNone || !this.keys[i].Value.Equals (string.Empty) ) {
+        if ( !this.keys[i].IsNone && !this.keys[i].Value.Equals (string.Empty) ) {
           int intValue = values[i].Value.ToInt();
           // A None value is stored as 0, so it reads back as false.
           UnityEngine.PlayerPrefs.SetInt (this.keys[i].Value, this.values[i].IsNone ? 0 : intValue);

@@ -18,7 +18,7 @@ namespace HutongGames.PlayMaker.Actions
 			var go = Fsm.GetOwnerDefaultTarget (target);
 			if (go != null) {
 				// Direction is normalised first; a zero vector gives no usable look rotation.
-				go.transform.localRotation = Quaternion.LookRotation (go.transform.forward, direction.Value.normalized);
+				go.transform.rotation = Quaternion.LookRotation (go.transform.forward, direction.Value.normalized);
 			}
 			Finish ();
 		}
