@@ -92,7 +92,9 @@ public class _SideScrollingLayer : MonoBehaviour {
         AddFirstTile(tile);
       }
       else
+      {
         break;
+      }
     }
   }
 
@@ -108,7 +110,9 @@ public class _SideScrollingLayer : MonoBehaviour {
         AddLastTile(tile);
       }
       else
+      {
         break;
+      }
     }
   }
 
