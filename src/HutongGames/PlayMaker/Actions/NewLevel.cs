@@ -59,36 +59,35 @@ namespace HutongGames.PlayMaker.Actions
 				this.storeEnemies.Value = this.enemies;
 			}
 			Debug.Log(string.Concat(new object[] { "screen size: ", Screen.width, ", ", Screen.height }));
-			GameObject value = this.player.Value;
-			if (value != null)
+			GameObject playerObject = this.player.Value;
+			if (playerObject != null)
 			{
-				Vector2 vector2 = value.transform.position;
-				Vector2 vector21 = vector2;
-				vector21.x += this.distance;
-				this.storeDestination.Value = vector21;
-				Rect rect = this.LevelArea(vector21);
-				this.Build(this.levelNum.Value, rect);
+				Vector2 destination = playerObject.transform.position;
+				destination.x += this.distance;
+				this.storeDestination.Value = destination;
+				Rect levelArea = this.LevelArea(destination);
+				this.Build(this.levelNum.Value, levelArea);
 			}
 			base.Finish();
 		}
 
 		private Rect LevelArea(Vector2 dest)
 		{
-			Vector2 value = this.playerStartPos.Value;
-			Rect rect = Camera.main.OrthographicViewRect();
-			Rect rect1 = new Rect()
+			Vector2 playerPos = this.playerStartPos.Value;
+			Rect viewRect = Camera.main.OrthographicViewRect();
+			Rect area = new Rect()
 			{
 				xMin = dest.x
 			};
 			// The level reaches from the destination to half a view width beyond it, adjusted by
 			// the start x. For example, with a view width of 20, a start x of -5 and a destination
 			// x of 100, the area runs from x 100 to 115.
-			rect1.xMax = dest.x + rect.width * 0.5f - value.x;
+			area.xMax = dest.x + viewRect.width * 0.5f - playerPos.x;
 			// The vertical extent covers the full view height and is centred on y 0, not on the
 			// camera's own position.
-			rect1.yMin = rect.height * -0.5f;
-			rect1.yMax = rect.height * 0.5f;
-			return rect1;
+			area.yMin = viewRect.height * -0.5f;
+			area.yMax = viewRect.height * 0.5f;
+			return area;
 		}
 
 		private void Build(int levelNum, Rect levelArea)
@@ -99,23 +98,23 @@ namespace HutongGames.PlayMaker.Actions
 
 		private GameObject CreateBalloon(NewLevel.BalloonType type, Vector2 position)
 		{
-			GameObject gamePool = MonoSingleton<_GamePool>.Instance.New(_GamePool.Type.Balloon);
-			if (gamePool != null)
+			GameObject balloon = MonoSingleton<_GamePool>.Instance.New(_GamePool.Type.Balloon);
+			if (balloon != null)
 			{
-				gamePool.transform.position = position;
-				PlayMakerFSM component = gamePool.GetComponent<PlayMakerFSM>();
-				if (component != null)
+				balloon.transform.position = position;
+				PlayMakerFSM fsm = balloon.GetComponent<PlayMakerFSM>();
+				if (fsm != null)
 				{
-					FsmFloat fsmFloat = component.FsmVariables.FindFsmFloat("type");
+					FsmFloat fsmFloat = fsm.FsmVariables.FindFsmFloat("type");
 					if (fsmFloat != null)
 					{
 						// The balloon's FSM reads "type" as a float that equals the enum index, so
 						// reordering BalloonType changes which colour each value means.
-						fsmFloat.Value = (float)((int)type);
+						fsmFloat.Value = (int)type;
 					}
 				}
 			}
-			return gamePool;
+			return balloon;
 		}
 
 		private void CreateEnemies(int levelNum, Rect levelArea)
@@ -124,15 +123,15 @@ namespace HutongGames.PlayMaker.Actions
 
 		private void CreateProps(int levelNum, Rect levelArea)
 		{
-			Rect rect = this.BalloonArea(levelArea);
-			int num = 10;
-			int num1 = 20;
+			Rect balloonArea = this.BalloonArea(levelArea);
+			int minCount = 10;
+			int maxCount = 20;
 			// The integer Random.Range excludes its upper bound, so this gives between 10 and 19
 			// balloons.
-			int num2 = UnityEngine.Random.Range(num, num1);
-			for (int i = 0; i < num2; i++)
+			int count = UnityEngine.Random.Range(minCount, maxCount);
+			for (int i = 0; i < count; i++)
 			{
-				this.NewBalloon(RectHelper.RandomPoint(rect));
+				this.NewBalloon(RectHelper.RandomPoint(balloonArea));
 			}
 		}
 
@@ -140,26 +139,26 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// The odds are 30% Red, 30% Yellow, 30% Blue and 10% Black. Random.value can return
 			// exactly 1, and in that case the Red default is kept.
-			float single = UnityEngine.Random.value;
-			NewLevel.BalloonType red = NewLevel.BalloonType.Red;
-			Debug.Log(string.Concat("r: ", single));
-			if (single < 0.3f)
+			float r = UnityEngine.Random.value;
+			NewLevel.BalloonType type = NewLevel.BalloonType.Red;
+			Debug.Log(string.Concat("r: ", r));
+			if (r < Constants.BalloonPercentage.RED)
 			{
-				red = NewLevel.BalloonType.Red;
+				type = NewLevel.BalloonType.Red;
 			}
-			else if (single < 0.6f)
+			else if (r < Constants.BalloonPercentage.YELLOW)
 			{
-				red = NewLevel.BalloonType.Yellow;
+				type = NewLevel.BalloonType.Yellow;
 			}
-			else if (single < 0.9f)
+			else if (r < Constants.BalloonPercentage.BLUE)
 			{
-				red = NewLevel.BalloonType.Blue;
+				type = NewLevel.BalloonType.Blue;
 			}
-			else if (single < 1f)
+			else if (r < Constants.BalloonPercentage.BLACK)
 			{
-				red = NewLevel.BalloonType.Black;
+				type = NewLevel.BalloonType.Black;
 			}
-			return this.CreateBalloon(red, position);
+			return this.CreateBalloon(type, position);
 		}
 
 		public override void Reset()
@@ -172,7 +171,6 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		private Rect BalloonArea(Rect levelArea)
 		{
-			Vector2 value = this.playerStartPos.Value;
 			Rect rect = new Rect()
 			{
 				xMin = levelArea.xMin + this.balloonAreaLeftGap
