@@ -55,8 +55,8 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// The stored int is the SystemLanguage enum value, so any change to the enum's
 			// numbering changes which language a saved preference loads as.
-			int @int = PlayerPrefs.GetInt(PlayerPrefLanKey.Value, Convert.ToInt32(defaultLan.Value));
-			storeLanguage.Value = (SystemLanguage)@int;
+			int saved = PlayerPrefs.GetInt(PlayerPrefLanKey.Value, Convert.ToInt32(defaultLan.Value));
+			storeLanguage.Value = (SystemLanguage)saved;
 			base.Finish();
 		}
 
@@ -94,10 +94,10 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			if (o != null)
 			{
-				_MultilanUI component = o.GetComponent<_MultilanUI>();
-				if (component != null)
+				_MultilanUI ui = o.GetComponent<_MultilanUI>();
+				if (ui != null)
 				{
-					component.Refresh((SystemLanguage)language.Value);
+					ui.Refresh((SystemLanguage)language.Value);
 				}
 				int childCount = o.transform.childCount;
 				// The child count is read once before the loop, so the hierarchy must not change
@@ -137,11 +137,11 @@ namespace HutongGames.PlayMaker.Actions
 			GameObject ownerDefaultTarget = base.Fsm.GetOwnerDefaultTarget(uiImage);
 			if (ownerDefaultTarget != null)
 			{
-				_MultilanSprites component = ownerDefaultTarget.GetComponent<_MultilanSprites>();
-				UnityEngine.UI.Image component1 = ownerDefaultTarget.GetComponent<UnityEngine.UI.Image>();
-				if (component != null && component1 != null)
+				_MultilanSprites sprites = ownerDefaultTarget.GetComponent<_MultilanSprites>();
+				UnityEngine.UI.Image image = ownerDefaultTarget.GetComponent<UnityEngine.UI.Image>();
+				if (sprites != null && image != null)
 				{
-					component1.sprite = component.Sprite((SystemLanguage)language.Value);
+					image.sprite = sprites.Sprite((SystemLanguage)language.Value);
 				}
 			}
 		}
@@ -188,27 +188,27 @@ namespace HutongGames.PlayMaker.Actions
 
 		private int Find(Enum e)
 		{
-			int num = -1;
-			int num1 = 0;
-			while (num1 < from.Length)
+			int index = -1;
+			int i = 0;
+			while (i < from.Length)
 			{
-				if (!from[num1].Value.Equals(e))
+				if (!from[i].Value.Equals(e))
 				{
-					num1++;
+					i++;
 				}
 				else
 				{
-					num = num1;
+					index = i;
 					break;
 				}
 			}
-			return num;
+			return index;
 		}
 
 		private void Remap()
 		{
-			int num = Find(language.Value);
-			storeLanguage.Value = num >= 0 ? to[num].Value : language.Value;
+			int index = Find(language.Value);
+			storeLanguage.Value = index >= 0 ? to[index].Value : language.Value;
 		}
 
 		public override void Reset()

@@ -28,13 +28,13 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			float num = UnityEngine.Random.Range(minTime, maxTime);
-			float num2 = Mathf.Abs(num * speed.Value);
+			float time = UnityEngine.Random.Range(minTime, maxTime);
+			float distance = Mathf.Abs(time * speed.Value);
 			Vector2 normalized = direction.Value.normalized;
 			// DOMove's duration argument becomes a speed once SetSpeedBased is applied, and
 			// SetRelative makes the end value an offset. For example, a time of 2 and a speed of 3
 			// move the object 6 units along the direction at 3 units per second.
-			tweener = base.Owner.transform.DOMove(num2 * normalized, speed.Value, false).SetSpeedBased<Tweener>().SetRelative<Tweener>().SetEase(Ease.Linear).OnComplete(new TweenCallback(OnComplete));
+			tweener = base.Owner.transform.DOMove(distance * normalized, speed.Value, false).SetSpeedBased<Tweener>().SetRelative<Tweener>().SetEase(Ease.Linear).OnComplete(new TweenCallback(OnComplete));
 			// The action finishes at once, so the state can move on while the tween keeps running.
 			// The onComplete event is sent later from the tween callback.
 			base.Finish();
