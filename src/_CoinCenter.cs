@@ -9,20 +9,20 @@ public class _CoinCenter : MonoBehaviour
 {
 	public _CoinBoard ui;
 	
-	private ES2Settings ess;
+	private ES2Settings settings;
 	private int coins;
 
 	void Awake()
 	{
-		ess = new ES2Settings();
-		ess.saveLocation = ES2Settings.SaveLocation.File;
-		ess.tag = "Coins";
+		settings = new ES2Settings();
+		settings.saveLocation = ES2Settings.SaveLocation.File;
+		settings.tag = "Coins";
 	}
 
 	void LoadCoins()
 	{
-		if (ES2.Exists("Kids", ess))
-			coins = ES2.Load<int>("Kids", ess);
+		if (ES2.Exists("Kids", settings))
+			coins = ES2.Load<int>("Kids", settings);
 		else
 			coins = 0;
 		// Clamps a negative saved value to zero.
@@ -76,6 +76,6 @@ public class _CoinCenter : MonoBehaviour
     {
         // Clamping here covers any path, including SubtractCoins called directly.
         coins = Mathf.Max(0, coins);
-        ES2.Save(coins, "Kids", ess);
+        ES2.Save(coins, "Kids", settings);
     }
 }

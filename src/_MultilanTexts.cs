@@ -20,25 +20,25 @@ public class _MultilanTexts : MonoBehaviour
 	/// </summary>
 	public string SysLanText()
 	{
-		string str = defaultText;
+		string text = defaultText;
 		SystemLanguage systemLanguage = Application.systemLanguage;
 		_MultilanTexts.LanInfo lanInfo;
 		if (SELDELOR.Extensions.Find<_MultilanTexts.LanInfo>(texts, (_MultilanTexts.LanInfo info) => info.language == systemLanguage, out lanInfo))
 		{
-			str = lanInfo.text;
+			text = lanInfo.text;
 		}
-		return str;
+		return text;
 	}
 
 	public string Text(SystemLanguage lan)
 	{
-		string str = defaultText;
+		string text = defaultText;
 		_MultilanTexts.LanInfo lanInfo;
 		if (SELDELOR.Extensions.Find<_MultilanTexts.LanInfo>(texts, (_MultilanTexts.LanInfo info) => info.language == lan, out lanInfo))
 		{
-			str = lanInfo.text;
+			text = lanInfo.text;
 		}
-		return str;
+		return text;
 	}
 
 	[Serializable]

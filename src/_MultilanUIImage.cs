@@ -16,11 +16,11 @@ public class _MultilanUIImage : _MultilanUI
 
 	public override void Refresh(SystemLanguage lan)
 	{
-		_MultilanSprites component = base.GetComponent<_MultilanSprites>();
+		_MultilanSprites sprites = base.GetComponent<_MultilanSprites>();
 		Image image = base.GetComponent<Image>();
-		if (component != null && image != null)
+		if (sprites != null && image != null)
 		{
-			image.sprite = component.Sprite(lan);
+			image.sprite = sprites.Sprite(lan);
 			// Resizes the Image to the new sprite, because sprites for different languages can
 			// differ in size.
 			if (setNativeSize)

@@ -11,11 +11,11 @@ public class _MultilanUIText : _MultilanUI
 
 	public override void Refresh(SystemLanguage lan)
 	{
-		_MultilanTexts component = base.GetComponent<_MultilanTexts>();
+		_MultilanTexts texts = base.GetComponent<_MultilanTexts>();
 		Text text = base.GetComponent<Text>();
-		if (component != null && text != null)
+		if (texts != null && text != null)
 		{
-			text.text = component.Text(lan);
+			text.text = texts.Text(lan);
 		}
 	}
 }

@@ -19,19 +19,19 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			ES2Settings eS2Setting = new ES2Settings()
+			ES2Settings settings = new ES2Settings()
 			{
 				saveLocation = ES2Settings.SaveLocation.File,
 				tag = tag.Value
 			};
 			// A missing entry yields 0, so a first run starts from a score of zero.
-			if (!ES2.Exists("Kids", eS2Setting))
+			if (!ES2.Exists("Kids", settings))
 			{
 				score.Value = 0;
 			}
 			else
 			{
-				score.Value = ES2.Load<int>("Kids", eS2Setting);
+				score.Value = ES2.Load<int>("Kids", settings);
 			}
 			Debug.Log(string.Concat("LoadScore:", score.Value));
 			base.Finish();

@@ -29,17 +29,17 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			GameObject gamePool = MonoSingleton<_GamePool>.Instance.New((_GamePool.Type)type.Value);
+			GameObject fuse = MonoSingleton<_GamePool>.Instance.New((_GamePool.Type)type.Value);
 			// The parent must be set before localPosition, so that fusePos is measured relative to
 			// that parent. With no parent, it is a world position.
-			gamePool.transform.parent = (parent.Value != null ? parent.Value.transform : null);
-			gamePool.transform.localPosition = fusePos.Value;
-			SpriteRenderer component = gamePool.GetComponent<SpriteRenderer>();
-			if (component != null)
+			fuse.transform.parent = (parent.Value != null ? parent.Value.transform : null);
+			fuse.transform.localPosition = fusePos.Value;
+			SpriteRenderer spriteRenderer = fuse.GetComponent<SpriteRenderer>();
+			if (spriteRenderer != null)
 			{
-				component.color = color;
+				spriteRenderer.color = color;
 			}
-			storeFuse.Value = gamePool;
+			storeFuse.Value = fuse;
 			base.Finish();
 		}
 

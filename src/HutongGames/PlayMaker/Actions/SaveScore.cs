@@ -20,12 +20,12 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			ES2Settings eS2Setting = new ES2Settings()
+			ES2Settings settings = new ES2Settings()
 			{
 				saveLocation = ES2Settings.SaveLocation.File,
 				tag = tag.Value
 			};
-			ES2.Save<int>(storeScore.Value, "Kids", eS2Setting);
+			ES2.Save<int>(storeScore.Value, "Kids", settings);
 			base.Finish();
 		}
 
