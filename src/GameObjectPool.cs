@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Adapts a BG.Pool of GameObjects behind a creator interface with New and Delete.
+/// Adapts a SELDELOR.Pool of GameObjects behind a creator interface with New and Delete.
 /// </summary>
 public class GameObjectPool: SELDELOR.ICreator<GameObject> {
   GameObject prefab;

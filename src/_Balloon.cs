@@ -58,8 +58,8 @@ public class _Balloon : MonoBehaviour
         
         // Reflects the projectile about the normal from the balloon centre to it, turns it to face
         // its new velocity, and nudges the balloon along the incoming direction.
-        Vector3 toExplosion = other.transform.position - (transform.position + (Vector3) balloonCenterOffset);
-        other.attachedRigidbody.velocity = Vector3.Reflect(relativeVelocity, toExplosion.normalized);
+        Vector3 normal = other.transform.position - (transform.position + (Vector3) balloonCenterOffset);
+        other.attachedRigidbody.velocity = Vector3.Reflect(relativeVelocity, normal.normalized);
         var tfm = other.transform;
         tfm.localRotation = Quaternion.LookRotation(tfm.forward, other.attachedRigidbody.velocity.normalized);
         Rebound(relativeVelocity.normalized);

@@ -162,14 +162,14 @@ public class _GamePool : MonoSingleton<_GamePool>
 
 	public GameObject New(_GamePool.Type type)
 	{
-		GameObject gameObject = this.Creator(type).New();
-		if (gameObject != null)
+		GameObject o = this.Creator(type).New();
+		if (o != null)
 		{
 			// A new object starts at the scene root, and callers such as NewFuse parent it
 			// afterwards.
-			gameObject.transform.parent = null;
+			o.transform.parent = null;
 		}
-		return gameObject;
+		return o;
 	}
 
 	/// <summary>

@@ -9,10 +9,10 @@ public class _RandomSpriteSpawnHandler : _SpawnHandler {
 
 	public override void OnSpawn(GameObject o){
 		if(o != null){
-			SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();
-			if(sprite != null){
+			SpriteRenderer spriteRenderer = o.GetComponent<SpriteRenderer>();
+			if(spriteRenderer != null){
 				// Random() is an extension on the array; the sprites should not be empty.
-				sprite.sprite = sprites.Random();
+				spriteRenderer.sprite = sprites.Random();
 			}
 		}
 	}

@@ -39,7 +39,7 @@ public class _SimpleSpawner : _Spawner {
 		this.onSpawn = onSpawn;
 		// A zero or negative interval spawns everything in this frame.
 		if(spawnInterval <= 0f){
-			DoSpawn2(level, levelArea);
+			DoSpawnAtOnce(level, levelArea);
 		}else{
 			StartCoroutine(DoSpawn(level, levelArea));
 		}
@@ -79,7 +79,7 @@ public class _SimpleSpawner : _Spawner {
 	/// </summary>
 	/// <param name="level">Level.</param>
 	/// <param name="levelArea">Level area.</param>
-	void DoSpawn2(int level, Rect levelArea) {
+	void DoSpawnAtOnce(int level, Rect levelArea) {
 		if(counter != null){
 			int n = counter.Count(level);
 			for(int i = 0; i < n; i ++){

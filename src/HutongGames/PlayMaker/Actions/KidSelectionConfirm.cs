@@ -14,17 +14,17 @@ namespace HutongGames.PlayMaker.Actions
 		/// dialog stays open.
 		/// </summary>
 		public override void OnEnter(){
-			GameObject cm = CurrentSelected();
-			if(cm != null){
-				_KidPrice keyUnlocker = cm.GetComponent<_KidPrice>();
-				if(keyUnlocker != null){
-					if(keyUnlocker.Payed){
+			GameObject selected = CurrentSelected();
+			if(selected != null){
+				_KidPrice price = selected.GetComponent<_KidPrice>();
+				if(price != null){
+					if(price.Payed){
 						// Stores the enum value as an int under "SELECTED", so reordering the kid
 						// enum changes what saved values mean.
-						PlayerPrefs.SetInt("SELECTED", (int)keyUnlocker.kid);
+						PlayerPrefs.SetInt("SELECTED", (int)price.kid);
 						Fsm.Event(dismiss);
 					}else{
-						keyUnlocker.Purchase();
+						price.Purchase();
 					}
 				}
 			}
@@ -39,15 +39,15 @@ namespace HutongGames.PlayMaker.Actions
 		/// Returns null if the group, its ISelectableGroup, or its selection is missing.
 		/// </summary>
 		GameObject CurrentSelected(){
-			GameObject cm = null;
+			GameObject selected = null;
 			GameObject group = kidGroup.Value;
 			if(group != null){
 				ISelectableGroup selectableGroup = group.GetComponent<ISelectableGroup>();
 				if(selectableGroup != null){
-					cm = selectableGroup.CurrentSelection;
+					selected = selectableGroup.CurrentSelection;
 				}
 			}
-			return cm;
+			return selected;
 		}
 	}
 }

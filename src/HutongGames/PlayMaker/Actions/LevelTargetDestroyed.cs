@@ -20,9 +20,9 @@ namespace HutongGames.PlayMaker.Actions
 		public override void OnEnter() {
 			GameObject go = Fsm.GetOwnerDefaultTarget(level);
 			if(go != null){
-				_LevelObjects lvlGen = go.GetComponent<_LevelObjects>();
-				if(lvlGen != null){
-					List<GameObject> targets = lvlGen.targets;
+				_LevelObjects levelObjects = go.GetComponent<_LevelObjects>();
+				if(levelObjects != null){
+					List<GameObject> targets = levelObjects.targets;
 					// A target that is null or not in the list leaves it unchanged.
 					targets.Remove(target.Value);
 					// Also fires when the list was already empty, for example on a repeat event.

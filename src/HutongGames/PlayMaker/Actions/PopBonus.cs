@@ -38,14 +38,14 @@ namespace HutongGames.PlayMaker.Actions {
         }
 
         void PopOne () {
-            GameObject rocketCracker = MonoSingleton<_GamePool>.Instance.New ((_GamePool.Type)poolType.Value);
-            if (rocketCracker != null) {
-                rocketCracker.transform.position = Owner.transform.position + (Vector3)offset;
+            GameObject bonus = MonoSingleton<_GamePool>.Instance.New ((_GamePool.Type)poolType.Value);
+            if (bonus != null) {
+                bonus.transform.position = Owner.transform.position + (Vector3)offset;
 
                 // Sent before eventToBonus. Keep this order, because the object comes from a pool
                 // and may be a reused one.
-                PlayMakerHelper.SendFsmEventSafely(rocketCracker, "EVENT_RESTART");
-                PlayMakerHelper.SendFsmEventSafely (rocketCracker, eventToBonus);
+                PlayMakerHelper.SendFsmEventSafely(bonus, "EVENT_RESTART");
+                PlayMakerHelper.SendFsmEventSafely (bonus, eventToBonus);
             }
         }
 

@@ -36,13 +36,13 @@ namespace HutongGames.PlayMaker.Actions {
 
         void PopOne () {
             // The pool type is always Coin, unlike PopBonus, which takes it from an FSM variable.
-            GameObject rocketCracker = MonoSingleton <_GamePool>.Instance.New (_GamePool.Type.Coin);
-            if (rocketCracker != null) {
-                rocketCracker.transform.position = Owner.transform.position + (Vector3)offset;
+            GameObject coin = MonoSingleton <_GamePool>.Instance.New (_GamePool.Type.Coin);
+            if (coin != null) {
+                coin.transform.position = Owner.transform.position + (Vector3)offset;
 
                 // Sent before eventCoinPop so a reused pooled coin gets both events in this order.
-                PlayMakerHelper.SendFsmEventSafely (rocketCracker, "EVENT_RESTART");
-                PlayMakerHelper.SendFsmEventSafely (rocketCracker, eventCoinPop);
+                PlayMakerHelper.SendFsmEventSafely (coin, "EVENT_RESTART");
+                PlayMakerHelper.SendFsmEventSafely (coin, eventCoinPop);
             }
         }
 
