@@ -14,7 +14,6 @@ public class _CurveCounter : _LevelCounter {
 		// Evaluates the curve with the level as its time.
 		float count = countCurve.Evaluate(level);
 		// Casting truncates toward zero, so 3.9 becomes 3 and -0.5 becomes 0.
-		int c = (int)count;
-		return c;
+		return (int)count;
 	}
 }

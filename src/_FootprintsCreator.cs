@@ -9,7 +9,6 @@ public class _FootprintsCreator : MonoBehaviour {
     public GameObject Create()
     {
         // Taken from the shared pool, not instantiated.
-        var obj = MonoSingleton<_GamePool>.Instance.New(_GamePool.Type.Footprints);
-        return obj;
+        return MonoSingleton<_GamePool>.Instance.New(_GamePool.Type.Footprints);
     }
 }

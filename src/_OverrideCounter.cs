@@ -41,9 +41,7 @@ public class _OverrideCounter : _LevelCounter {
 		}else{
 			// try base counter.
 			if(baseCounter != null){
-				// baseCounter already returns an int, so the float round trip does not change it.
-				float c = baseCounter.Count(level);
-				count = (int)c;
+				count = baseCounter.Count(level);
 			}
 		}
 		return count;

@@ -12,8 +12,6 @@ public class _TwoCurvesCounter : _LevelCounter {
 		float minCount = minCurve.Evaluate(level);
 		float maxCount = maxCurve.Evaluate(level);
 		// Both counts are truncated and max is then made inclusive, so 1.7 to 3.2 gives 1, 2 or 3.
-		int count = UnityEngine.Random.Range((int)minCount, (int)maxCount + 1);
-		
-		return count;
+		return UnityEngine.Random.Range((int)minCount, (int)maxCount + 1);
 	}
 }

@@ -43,7 +43,6 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			// Speed is read before any change, so the bounce reflects the incoming velocity.
 			Vector3 velocity = other.attachedRigidbody.velocity;
-			float magtitude = velocity.magnitude;
 
 			bool isExplosion	= other.tag == "Explosion";
 			bool isBoostedRocket = other.tag == "BoostedRocket";

@@ -32,7 +32,6 @@ namespace HutongGames.PlayMaker.Actions {
 		}
 
 		void PopOne () {
-			GameObject fireObject = recipient.Value;
 			GameObject firecracker = MonoSingleton<_GamePool>.Instance.New (_GamePool.Type.Firecracker);
 			if (firecracker != null) {
 				firecracker.transform.position = Owner.transform.position + (Vector3)offset;

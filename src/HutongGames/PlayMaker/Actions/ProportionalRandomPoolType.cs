@@ -39,7 +39,7 @@ namespace HutongGames.PlayMaker.Actions {
 		public override void OnEnter () {
 			// ProportionalRandomizer weighs the entries and decides when defaultType is returned
 			// instead.
-			storePoolType.Value = (System.Enum)randomizer.Gen (defaultType, proportions);
+			storePoolType.Value = randomizer.Gen (defaultType, proportions);
 
 			Finish ();
 		}
